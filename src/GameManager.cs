@@ -78,6 +78,8 @@ public static class GameManager {
 		// a fighter.
 		if (activePlayers == confirmedPlayers && activePlayers >= 1) {
 
+			// The menu music, kept since the title, stops as the match is loaded.
+			GameObject.Find ("MenuMusic").GetComponent<MenuMusic> ().StopMusic ();
 			SceneManager.LoadScene ("base");
 		}
 	}

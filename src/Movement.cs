@@ -149,9 +149,10 @@ public class Movement : MonoBehaviour {
 				float currTime = Time.time;
 				if (currTime - time >= 0.7f)
 					locked = false;
-				if (currTime - time >= 2) {
-					gameObject.GetComponent<AttackAlt> ().destroyRay ();
-				}
+			}
+			// The ray of the last shot is removed 2 seconds after it, when movement is free again.
+			if (Time.time - time >= 2) {
+				gameObject.GetComponent<AttackAlt> ().destroyRay ();
 			}
 
 		}
