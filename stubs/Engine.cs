@@ -140,8 +140,9 @@ namespace UnityEngine {
 		}
 
 		static bool Overlap (GameObject a, GameObject b) {
-			return Math.Abs (a.transform.position.x - b.transform.position.x) < (Width (a).x + Width (b).x) / 2
-				&& Math.Abs (a.transform.position.y - b.transform.position.y) < (Width (a).y + Width (b).y) / 2;
+			Vector2 sizeA = Width (a), sizeB = Width (b);
+			return Math.Abs (a.transform.position.x - b.transform.position.x) < (sizeA.x + sizeB.x) / 2
+				&& Math.Abs (a.transform.position.y - b.transform.position.y) < (sizeA.y + sizeB.y) / 2;
 		}
 
 		static Vector2 Width (GameObject o) {
