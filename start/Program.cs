@@ -29,7 +29,7 @@ public static class Program {
 			line = "";
 		}
 		if (line.EndsWith ("s") && int.TryParse (line.TrimEnd ('s'), out frames))
-			frames *= 60;
+			frames = (int) Math.Round (frames / Engine.frameTime);
 		else if (!int.TryParse (line, out frames)) {
 			foreach (string input in line.Split (' ', StringSplitOptions.RemoveEmptyEntries))
 				Input.Press (input);
