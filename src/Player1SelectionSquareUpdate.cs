@@ -82,8 +82,9 @@ public class Player1SelectionSquareUpdate : MonoBehaviour {
 
 			deselectCharacter (); // permette di cambiare la selezione del personaggio in caso ci sia stato un errore.
 
-		} else if (Input.GetKeyDown (KeyCode.Q) == true && isActivated && !hasSelected) {
+		} else if (Input.GetKeyDown (KeyCode.Q) == true && isActivated && !hasSelected && selection != 5) {
 
+			// Square 5 holds no fighter, so Q picks nothing there.
 			selectCharacter ();	// scelta del personaggio
 			hasSelected = true;
 		}

@@ -86,6 +86,14 @@ public class MenuTests : Game {
 		Assert.Equal (1, GameManager.activePlayers);
 		Play ("W", "Q");
 		Assert.IsType<Classes.Mercalli> (GameManager.players [0]);
+
+		// Square 5 holds no fighter: Q there picks nothing and the match can't start.
+		Play ("E", "D", "S", "Q", "Space");
+		Assert.Equal (5, Cursor ());
+		Assert.Null (GameManager.players [0]);
+		Assert.Equal (0, GameManager.confirmedPlayers);
+		Assert.DoesNotContain ("exception", Printed ());
+		Assert.DoesNotContain ("scene loaded: base", Printed ());
 	}
 
 	[Fact]
