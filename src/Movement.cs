@@ -146,8 +146,7 @@ public class Movement : MonoBehaviour {
 			} else {
 
 				// An attack locks movement for 0.7 seconds after lockMove.
-				float currTime = Time.time;
-				if (currTime - time >= 0.7f)
+				if (Time.time - time >= 0.7f)
 					locked = false;
 			}
 			// The ray of the last shot is removed 2 seconds after it, when movement is free again.
