@@ -162,19 +162,19 @@ public class Movement : MonoBehaviour {
 
 	bool checkBoundsHor (float x) {		// booleana per verificare la condizione al bordo in orizzontale
 
-		Vector2 newScale = _collider.size;
+		Vector2 colliderSize = _collider.size;
 		Vector2 localScale = _transform.localScale;
 		// The offset is half the collider's scaled width. A size of 1 with scale 2 gives an offset
 		// of 1.
-		float offset = ((newScale.x * localScale.x) / 2);
+		float offset = ((colliderSize.x * localScale.x) / 2);
 		return (x - offset > leftBoundLevel && x + offset < rightBoundLevel);
 	}
 
 	bool checkBoundsVer (float y) {		// booleana per verificare la condizione al bordo in verticale
 
-		Vector2 newScale = _collider.size;
+		Vector2 colliderSize = _collider.size;
 		Vector2 localScale = _transform.localScale;
-		float offset = ((newScale.y * localScale.y) / 2);
+		float offset = ((colliderSize.y * localScale.y) / 2);
 		return (y - offset > lowerBoundLevel && y + offset < upperBoundLevel);
 	}
 
