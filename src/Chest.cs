@@ -38,17 +38,17 @@ public class Chest : MonoBehaviour {
 				openingTime = Time.time;
 
 				int i = 0;
-				int j = 0;
+				int angle = 0;
 
 				while (i < numberOfBonusSpawned) {
 
-					Instantiate (bonusesContained[Random.Range(0, bonusesContained.Length)], new Vector3 (transform.position.x + (float) (System.Math.Cos (j * Mathf.Deg2Rad) * RADIUS), 
-						transform.position.y + (float) (System.Math.Sin (j * Mathf.Deg2Rad) * RADIUS), 1), Quaternion.identity);
+					Instantiate (bonusesContained[Random.Range(0, bonusesContained.Length)], new Vector3 (transform.position.x + (float) (System.Math.Cos (angle * Mathf.Deg2Rad) * RADIUS), 
+						transform.position.y + (float) (System.Math.Sin (angle * Mathf.Deg2Rad) * RADIUS), 1), Quaternion.identity);
 					i++;
 					// Integer division spaces the loot evenly on a circle of radius 1.8. With 3
 					// items they land at 0, 120 and 240 degrees. With 0 items the loop never runs,
 					// so this division is never reached.
-					j += 360 / numberOfBonusSpawned;
+					angle += 360 / numberOfBonusSpawned;
 				}
 			}
 		}
